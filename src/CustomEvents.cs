@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// A concrete, parameterless UnityEvent type that can be declared as a serialized field and wired
+/// up in the Inspector.
+/// </summary>
+public class CustomEvents : UnityEvent {}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Exit pop-up menu; all its behaviour comes from BaseMenu.
+/// </summary>
+public class ExitPopUp : BaseMenu {
+
+}
