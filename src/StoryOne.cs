@@ -172,6 +172,8 @@ public class StoryOne : BaseMenu
 
 	}
 	public void MoveToStart(){
+		// The story's own Invoke chain would otherwise open the next story over the start screen.
+		CancelInvoke ();
 		Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.button3);
 		Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.StartScene);
 	}

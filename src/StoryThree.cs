@@ -162,6 +162,8 @@ public class StoryThree : BaseMenu
 		Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.StartScene);
 	}
 	public void MoveToStart(){
+		// The story's own Invoke chain would otherwise open the next story over the start screen.
+		CancelInvoke ();
 		Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.button3);
 		Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.StartScene);
 	}

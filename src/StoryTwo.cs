@@ -102,6 +102,8 @@ public class StoryTwo : BaseMenu {
 		Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.StoryThree);
 	}
 	public void MoveToStart(){
+		// The story's own Invoke chain would otherwise open the next story over the start screen.
+		CancelInvoke ();
 		Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.button3);
 		Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.StartScene);
 	}
