@@ -88,6 +88,15 @@ public static partial class Scene
         return menu;
     }
 
+    /// <summary>A full-screen menu's own rewarded video manager, with its offer panel.</summary>
+    public static RewardedVideoManger Rewarded(GameObject menu, int id = 0)
+    {
+        RewardedVideoManger rewarded = menu.AddComponent<RewardedVideoManger>();
+        rewarded.id = id;
+        rewarded.RewardPanel = Obj("RewardPanel", menu, false);
+        return rewarded;
+    }
+
     // Root ---------------------------------------------------------------------------------
 
     static void AddSoundManager()
@@ -180,6 +189,7 @@ public static partial class Scene
         one.stripFive = Strip("StripFive", g);
         one.lightingBolt = Img("LightingBolt", g, "lighting-bolt", false).gameObject;
         Obj("SkipButton", g);
+        Rewarded(g);
 
         StoryTwo two = Menu<StoryTwo>(GameManager.GameState.StoryTwo);
         g = two.gameObject;
@@ -193,6 +203,7 @@ public static partial class Scene
         bg.frames = new[] { Spr("bg-1"), Spr("bg-2"), Spr("bg-3") };
         bg.enabled = false;
         Obj("SkipButton", g);
+        Rewarded(g);
 
         StoryThree three = Menu<StoryThree>(GameManager.GameState.StoryThree);
         g = three.gameObject;
@@ -206,6 +217,7 @@ public static partial class Scene
         three.stripFive = Strip("StripFive", g);
         three.stripSix = Strip("StripSix", g);
         Obj("SkipButton", g);
+        Rewarded(g);
     }
 
     static void AddStartScene()
@@ -218,5 +230,6 @@ public static partial class Scene
         Obj("PlayButton", g);
         Obj("RestoreButton", g);
         Obj("RemoveAdsButton", g);
+        Rewarded(g);
     }
 }
