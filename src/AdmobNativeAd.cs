@@ -36,6 +36,7 @@ public class AdmobNativeAd : MonoBehaviour {
     void OnDestroy()
     {
         Debug.Log("NativeAdTest was destroyed!");
+        ConsoliAds.onConsoliAdsInitializationSuccess -= onConsoliAdsInitialization;
     }
 
     private void Log(string s)

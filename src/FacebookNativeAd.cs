@@ -52,6 +52,7 @@ public class FacebookNativeAd : MonoBehaviour {
     void OnDestroy()
     {
         Debug.Log("NativeAdTest was destroyed!");
+        ConsoliAds.onConsoliAdsInitializationSuccess -= onConsoliAdsInitialization;
     }
 
     private void Log(string s)

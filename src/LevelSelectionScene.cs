@@ -71,7 +71,7 @@ public class LevelSelectionScene : BaseMenu
         }
         if (PlayerPrefs.GetInt("levelFour") == 1 && PlayerPrefs.GetInt("levelFive") == 0)//forth  niche nae arha
         {
-            Debug.Log("levelThree ...");
+            Debug.Log("levelFour ...");
             levelLockTwo.SetActive(false);
             levelLockThree.SetActive(false);
             buttonLevelOne.enabled = true;

@@ -651,14 +651,14 @@ public class NoseSurgery : BaseMenu
 		watchVideoButtonHolder._instance.inAppButton.SetActive(false);
 		report.SetActive (true);
 		// Counts finished surgeries in this session. The rating prompt appears only on exactly the
-		// second one, and only while RateUs is still 0.
+		// second one, and only while rate is still 0.
 		Singleton<GameManager>.Instance.globalCounter++;
 		// A missing RemoveAds key reads as 0, so the interstitial shows unless ads were removed.
 		if (PlayerPrefs.GetInt("RemoveAds") == 0)
 			{ 
 			ConsoliAds.Instance.ShowInterstitial(0);
 			}
-		if(PlayerPrefs.GetInt("RateUs") == 0 && Singleton<GameManager>.Instance.globalCounter == 2)
+		if(PlayerPrefs.GetInt("rate") == 0 && Singleton<GameManager>.Instance.globalCounter == 2)
 		{
 			Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.RateUs);
 		}

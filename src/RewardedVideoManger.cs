@@ -138,7 +138,6 @@ public class RewardedVideoManger : MonoBehaviour
                 
                 PlayerPrefs.Save();
                 MenuManager.Instance.PopMenuToState(GameManager.GameState.LevelSelectionScene);
-                TwoGame.OnCongratulationPopAppear();
             }
         }
         // Only the first active tool in this chain is upgraded. Its PlayerPrefs flag makes the

@@ -121,6 +121,8 @@ public class ScarSurgery :BaseMenu
         Singleton<GameManager>.Instance.isInjectionOne = false;
         Singleton<GameManager>.Instance.isInJectionTwo = false;
         Singleton<GameManager>.Instance.isInJectionThree = false;
+        Singleton<GameManager>.Instance.isPlasticOne = false;
+        Singleton<GameManager>.Instance.isPlasticTwo = false;
         pointerHandOne.SetActive(true);
         pointerHnadTwo.SetActive(true);
     }
@@ -1025,7 +1027,7 @@ public class ScarSurgery :BaseMenu
 		}
 		else 
 		{ 
-			GameAnalyticsSDK.GameAnalytics.NewDesignEvent ("UI_Navigation:ScarSurgery:Booster_Btn:Clicked");
+			GameAnalyticsSDK.GameAnalytics.NewDesignEvent ("UI_Navigation:ScarSurgery:Upgrade_Btn:Clicked");
 			GameAnalyticsSDK.GameAnalytics.NewDesignEvent ("UI_Navigation:ScarSurgery:NoRewardedVideoAvailablePanel:Opened");
 			watchVideoButtonHolder._instance.watchVideoScarUpgradeButton.SetActive (false); 
 			watchVideoButtonHolder._instance.noRewardedPanel.SetActive (true);

@@ -13,14 +13,13 @@ public class ScarSurgeryHit : MonoBehaviour {
     public GameObject scissor, scissor2;
 
     /// <summary>
-    /// Static, so it counts iodine hits across every instance and keeps its value between scene
-    /// loads until the app restarts.
+    /// Static, so both spots count the iodine hits together; Start sets it back for each round.
     /// </summary>
     private static int iodineCounter = 0;
 
     // Use this for initialization
     void Start () {
-		
+		iodineCounter = 0;
 	}
 	
 	// Update is called once per frame
@@ -48,8 +47,7 @@ public class ScarSurgeryHit : MonoBehaviour {
                 other.GetComponents<TweenPosition>()[0].PlayForward();
 
                 // Both pimple colliders unlock only on even counts, that is after both spots get
-                // iodine; a counter carried over from an earlier round with an odd value would
-                // shift this.
+                // iodine.
                 if (iodineCounter%2 == 0){
                     ScarSurgery._instance.pimpleOne.GetComponent<BoxCollider2D>().enabled = true;
                     ScarSurgery._instance.pimpleTwo.GetComponent<BoxCollider2D>().enabled = true;

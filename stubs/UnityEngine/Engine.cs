@@ -26,8 +26,8 @@ namespace UnityEngine
         static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         static readonly Dictionary<string, int> sceneIndexes = new Dictionary<string, int>();
-        static readonly HashSet<Behaviour> awoken = new HashSet<Behaviour>();
-        static readonly HashSet<Behaviour> started = new HashSet<Behaviour>();
+        static readonly HashSet<Behaviour> awoken = new HashSet<Behaviour>(ReferenceEqualityComparer.Instance);
+        static readonly HashSet<Behaviour> started = new HashSet<Behaviour>(ReferenceEqualityComparer.Instance);
         static Action pendingLoad;
         static bool loading;
         static long invokeSequence;
@@ -45,6 +45,7 @@ namespace UnityEngine
         /// <summary>Clears the whole engine: objects, timers, time, input and the saved prefs cache.</summary>
         public static void Reset()
         {
+            foreach (GameObject g in roots.ToArray()) MarkDestroyed(g);
             roots.Clear();
             invokes.Clear();
             coroutines.Clear();
@@ -226,8 +227,15 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj)
         {
-            if (obj == null || pendingDestroy.Contains(obj)) return;
+            if (obj == null || pendingDestroy.Exists(o => ReferenceEquals(o, obj))) return;
             pendingDestroy.Add(obj);
+        }
+
+        static void MarkDestroyed(GameObject g)
+        {
+            foreach (Component c in g.components) c.destroyed = true;
+            foreach (Transform child in g.transform.children) MarkDestroyed(child.gameObject);
+            g.destroyed = true;
         }
 
         static void FlushDestroy()
@@ -246,10 +254,10 @@ namespace UnityEngine
             if (obj is GameObject g)
             {
                 if (g.activeInHierarchy) DeactivateTree(g);
-                DestroyTree(g);
                 Transform parent = g.transform.parentTransform;
-                if (parent != null) parent.children.Remove(g.transform);
-                else roots.Remove(g);
+                if (parent != null) parent.children.RemoveAll(t => ReferenceEquals(t, g.transform));
+                else roots.RemoveAll(r => ReferenceEquals(r, g));
+                DestroyTree(g);
             }
             else if (obj is Component c)
             {
@@ -273,8 +281,8 @@ namespace UnityEngine
                 StopCoroutines(mb, co => true);
                 CancelInvoke(mb, null);
             }
+            if (!(c is Transform)) c.gameObject.components.RemoveAll(o => ReferenceEquals(o, c));
             c.destroyed = true;
-            if (!(c is Transform)) c.gameObject.components.Remove(c);
         }
 
         // Invoke ---------------------------------------------------------------------------
