@@ -140,6 +140,17 @@ public static partial class Scene
             string name = char.ToUpperInvariant(f.Name[0]) + f.Name.Substring(1);
             f.SetValue(holder, Obj(name, holder.gameObject, false));
         }
+        // Each surgery shows its booster; the booster's button shows with it until Boost is bought.
+        PutButton(holder.boosterBtnNose, holder.boosterNose);
+        PutButton(holder.boosterBtnLips, holder.boosterLips);
+        PutButton(holder.boosterBtnScar, holder.boosterScar);
+        PutButton(holder.boosterBtnHead, holder.boosterHead);
+    }
+
+    static void PutButton(GameObject button, GameObject booster)
+    {
+        button.transform.parent = booster.transform;
+        button.SetActive(true);
     }
 
     static void AddExitScript()

@@ -256,9 +256,9 @@ public class RewardedVideoManger : MonoBehaviour
                 PlayerPrefs.SetInt("Stich", 1);
                 UiHandler._instance.lockUnlockToolsHeadSurgery();
             }
-            else if (HairTransplant._instance.trimmer.activeInHierarchy)
+            else if (HairTransplant._instance.trimmer2.activeInHierarchy)
             {
-                HairTransplant._instance.trimmer.GetComponent<Image>().sprite = ut.trimmer;
+                HairTransplant._instance.trimmer2.GetComponent<Image>().sprite = ut.trimmer;
                 PlayerPrefs.SetInt("Trimmer", 1);
                 UiHandler._instance.lockUnlockToolsHeadSurgery();
             }
@@ -269,6 +269,7 @@ public class RewardedVideoManger : MonoBehaviour
             // TimeManager paused the game when the timer hit zero. Time resumes here, and each
             // active surgery gets 30 more activity seconds before its objective is dismissed.
             Time.timeScale = 1;
+            TimeManager._instance.rewardedPanel.SetActive(false);
             if (TimeManager._instance.nose != null && TimeManager._instance.nose.activeInHierarchy)
             {
                 Debug.Log("checking active");

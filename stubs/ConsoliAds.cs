@@ -49,14 +49,15 @@ public class ConsoliAds
         if (FillsRequests) filledRewarded.Add(sceneIndex);
     }
 
+    /// <summary>A filled slot stays available only while the network fills.</summary>
     public bool IsRewardedVideoAvailable(int sceneIndex)
     {
-        return filledRewarded.Contains(sceneIndex);
+        return FillsRequests && filledRewarded.Contains(sceneIndex);
     }
 
     public void ShowRewardedVideo(int sceneIndex)
     {
-        if (!filledRewarded.Remove(sceneIndex))
+        if (!IsRewardedVideoAvailable(sceneIndex) || !filledRewarded.Remove(sceneIndex))
         {
             Engine.Out.WriteLine("ad: no rewarded video " + sceneIndex);
             return;

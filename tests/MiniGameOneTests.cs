@@ -96,14 +96,14 @@ public class MiniGameOneTests
     {
         using (Play play = FromMap(new Play()))
         {
-            play.Run("ads off", "press RandomItemAppear");
+            play.Run("press RandomItemAppear");
             string video = play.Run("press miniGameVideo");
             Assert.Contains("ad: rewarded video 0", video);
             Assert.Contains("analytics: Level3UnlockGame:RewardAdComplete 0", video);
             Assert.Equal("LevelSelectionScene", play.Menu);
             Assert.Contains("levelThreeSurgery=1", play.SavedPrefs);
 
-            play.Run("press MiniGameOnePlayed");
+            play.Run("ads off", "press MiniGameOnePlayed");
             string none = play.Run("press miniGameVideo");
             Assert.DoesNotContain("ad: rewarded video", none);
             Assert.Equal("MiniGameOne", play.Menu);

@@ -95,7 +95,7 @@ public class MiniGameTwoTests
     {
         using (Play play = ToMiniGame("levelTwo=1"))
         {
-            play.Run("ads off", "press OnContinueButtonPress", "wait 10");
+            play.Run("press OnContinueButtonPress", "wait 10");
             Assert.NotNull(play.Find("RewardedVideoPanel"));
             string video = play.Run("press miniGameVideo", "wait 0.1");
             Assert.Contains("ad: rewarded video 0", video);
@@ -104,7 +104,7 @@ public class MiniGameTwoTests
             Assert.Equal(1, play.Pref("levelTwoSurgery"));
             Assert.Equal(0, play.Pref("levelFourSurgery"));
 
-            play.Run("press MiniGameTwoPlayed", "press OnContinueButtonPress", "wait 8");
+            play.Run("ads off", "press MiniGameTwoPlayed", "press OnContinueButtonPress", "wait 8");
             Assert.Equal("20", play.Find("Goal").GetComponent<Text>().text);
             play.Run("press miniGameVideo");
             Assert.NotNull(play.Find("NoRewardedAvailableMiniGame"));

@@ -6,6 +6,7 @@ public class ScarTests
 {
     static readonly string[] Enter = { "press OnPlayButtonPress", "wait 1", "press OnCharacterThreePress", "wait 0.5", "press ObjectiveDismiss" };
     // Each step as a player plays it: the drops, the tween ends that the scene fires, the waits.
+    // The "One" ends follow a drop on spot "2" (pimpleTwo), the pimple that the step then blocks.
     static readonly string[] Iodine =
     {
         "drop 1_Iodine 2", "press IodineOneSpill", "press StartIodineOneSpill", "wait 5", "press IodineBackToTray", "press ResetIodine",
@@ -110,11 +111,11 @@ public class ScarTests
         using (Play play = AtTheSurgery())
         {
             Assert.NotNull(play.Find("Lock"));
-            play.Run("ads off", "press scarUpgradeWatchVideoButton", "press watchVideoUpgradeToolsScarSurgery");
+            play.Run("press scarUpgradeWatchVideoButton", "press watchVideoUpgradeToolsScarSurgery");
             Assert.Null(play.Find("Lock"));
             Assert.Equal(1, play.Pref("Iodine"));
 
-            string printed = play.Run("press scarUpgradeWatchVideoButton");
+            string printed = play.Run("ads off", "press scarUpgradeWatchVideoButton");
             Assert.Contains("analytics: UI_Navigation:ScarSurgery:Upgrade_Btn:Clicked", printed);
             Assert.NotNull(play.Find("NoRewardedPanel"));
 

@@ -128,8 +128,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs one frame.</summary>
-        public static void Step()
+        /// <summary>Runs one frame; input (a tap, a drop) is handled after the starts, before the updates.</summary>
+        public static void Step(Action input = null)
         {
             Time.Advance();
             Input.BeginFrame();
@@ -145,6 +145,7 @@ namespace UnityEngine
                     if (result is IEnumerator routine && b is MonoBehaviour mb) StartCoroutine(mb, routine, null);
                 }
             }
+            input?.Invoke();
             foreach (Behaviour b in RunningBehaviours().ToList())
                 if (b.isActiveAndEnabled && started.Contains(b)) Messages.Send(b, "Update");
             RunCoroutines();
