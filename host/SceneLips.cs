@@ -47,7 +47,7 @@ public static partial class Scene
         lips.report = Obj("Report", g, false);
         lips.backButton = Obj("BackButton", g);
         lips.objectivePanel = Obj("ObjectivePanel", g, false);
-        lips.timeHolder = Obj("TimeHolder", g, false);
+        lips.timeHolder = timeManager.timerLips;
         lips.activityText = Txt("ActivityText", lips.timeHolder);
 
         UiHandler ui = g.AddComponent<UiHandler>();

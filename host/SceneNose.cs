@@ -114,7 +114,7 @@ public static partial class Scene
         hit.clipperTweo = nose.clipperTwo;
         hit.clipperTwo2 = nose.clipperTwo2;
 
-        nose.timeHolder = Obj("TimeHolder", g, false);
+        nose.timeHolder = timeManager.timerNose;
         nose.activityText = Txt("ActivityText", nose.timeHolder);
         nose.ObjectivePanel = Obj("ObjectivePanel", g, false);
         nose.report = Obj("Report", g, false);

@@ -94,7 +94,7 @@ public static partial class Scene
         scar.report = Obj("Report", g, false);
         scar.backButton = Obj("BackButton", g);
         scar.objectivePanel = Obj("ObjectivePanel", g, false);
-        scar.timeHolder = Obj("TimeHolder", g, false);
+        scar.timeHolder = timeManager.timerScar;
         scar.activityText = Txt("ActivityText", scar.timeHolder);
 
         UiHandler ui = g.AddComponent<UiHandler>();

@@ -82,7 +82,7 @@ public class LipsTests
             play.Run("press LevelBack", "wait 2");
             Assert.Equal("QuitPopUp", play.Menu);
             Assert.NotNull(play.Find("LipsSurgery"));
-            Assert.Equal("87", play.Find("ActivityText").GetComponent<Text>().text);
+            Assert.Equal("87", LipSurgery._instance.activityText.text);
             Assert.Null(play.Find("TimerLips"));
 
             play.Run("press LipsSurgery LevelBack", "press OnNoButtonPress");

@@ -163,7 +163,7 @@ public class NoseTests
             Assert.Equal("QuitPopUp", play.Menu);
             Assert.NotNull(play.Find("NoseSurgery"));
             Assert.Equal(0f, Time.timeScale);
-            Text timer = play.Find("ActivityText").GetComponent<Text>();
+            Text timer = NoseSurgery._instance.activityText;
             string left = timer.text;
             play.Run("wait 2");
             Assert.Equal(left, timer.text);
