@@ -97,6 +97,18 @@ public static partial class Scene
         return rewarded;
     }
 
+    /// <summary>A surgery's own UiHandler with its pause, win, fail and rate panels, and its
+    /// rewarded video manager.</summary>
+    public static void SurgeryPanels(GameObject g)
+    {
+        UiHandler ui = g.AddComponent<UiHandler>();
+        ui.pausePanel = Obj("PausePanel", g, false);
+        ui.levelWinPanel = Obj("LevelWinPanel", g, false);
+        ui.levelFailPanel = Obj("LevelFailPanel", g, false);
+        ui.rateUsPanel = Obj("RateUsPanel", g, false);
+        Rewarded(g);
+    }
+
     // Root ---------------------------------------------------------------------------------
 
     static void AddSoundManager()

@@ -70,12 +70,7 @@ public static partial class Scene
         // The timer holder is TimeManager's head timer, which the quit pop-up hides and shows again.
         hair.timeHolder = timeManager.timerHead;
         hair.activityText = Txt("ActivityText", timeManager.timerHead);
-        UiHandler ui = g.AddComponent<UiHandler>();
-        ui.pausePanel = Obj("PausePanel", g, false);
-        ui.levelWinPanel = Obj("LevelWinPanel", g, false);
-        ui.levelFailPanel = Obj("LevelFailPanel", g, false);
-        ui.rateUsPanel = Obj("RateUsPanel", g, false);
-        Rewarded(g);
+        SurgeryPanels(g);
 
         AddHairSampling();
     }

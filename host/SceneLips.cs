@@ -50,12 +50,7 @@ public static partial class Scene
         lips.timeHolder = timeManager.timerLips;
         lips.activityText = Txt("ActivityText", lips.timeHolder);
 
-        UiHandler ui = g.AddComponent<UiHandler>();
-        ui.pausePanel = Obj("PausePanel", g, false);
-        ui.levelWinPanel = Obj("LevelWinPanel", g, false);
-        ui.levelFailPanel = Obj("LevelFailPanel", g, false);
-        ui.rateUsPanel = Obj("RateUsPanel", g, false);
-        Rewarded(g);
+        SurgeryPanels(g);
     }
 
     /// <summary>A spot on the patient that takes a tool: its collider and LipsHit with the pointers.</summary>

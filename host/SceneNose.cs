@@ -122,12 +122,7 @@ public static partial class Scene
         nose.backButton = Obj("BackButton", g);
         Obj("PauseButton", g);
 
-        UiHandler ui = g.AddComponent<UiHandler>();
-        ui.pausePanel = Obj("PausePanel", g, false);
-        ui.levelWinPanel = Obj("LevelWinPanel", g, false);
-        ui.levelFailPanel = Obj("LevelFailPanel", g, false);
-        ui.rateUsPanel = Obj("RateUsPanel", g, false);
-        Rewarded(g);
+        SurgeryPanels(g);
 
         AddNoseSurgeryZoom();
         QuitPopUp quit = Menu<QuitPopUp>(GameManager.GameState.QuitPopUp);

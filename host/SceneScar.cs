@@ -97,12 +97,7 @@ public static partial class Scene
         scar.timeHolder = timeManager.timerScar;
         scar.activityText = Txt("ActivityText", scar.timeHolder);
 
-        UiHandler ui = g.AddComponent<UiHandler>();
-        ui.pausePanel = Obj("PausePanel", g, false);
-        ui.levelWinPanel = Obj("LevelWinPanel", g, false);
-        ui.levelFailPanel = Obj("LevelFailPanel", g, false);
-        ui.rateUsPanel = Obj("RateUsPanel", g, false);
-        Rewarded(g);
+        SurgeryPanels(g);
     }
 
     /// <summary>A spot that takes a tool: its collider, its hit script and its pointer.</summary>
