@@ -5,7 +5,7 @@ using Xunit;
 
 public class NoseTests
 {
-    static Play Level(params string[] prefs)
+    internal static Play Level(params string[] prefs)
     {
         Play play = new Play(prefs).ToStart();
         play.Run("press OnPlayButtonPress", "press OnCharacterOnePress");

@@ -4,13 +4,6 @@ using Xunit;
 
 public class RewardsTests
 {
-    static Play Nose(params string[] prefs)
-    {
-        Play play = new Play(prefs).ToStart();
-        play.Run("press OnPlayButtonPress", "press OnCharacterOnePress");
-        return play;
-    }
-
     static int Clock(Play play)
     {
         return int.Parse(play.Find("ActivityText").GetComponent<Text>().text);
@@ -19,7 +12,7 @@ public class RewardsTests
     [Fact]
     public void TheCountdownEndsOnTheOfferAndItsVideoGivesThirtySecondsMore()
     {
-        using (Play play = Nose())
+        using (Play play = NoseTests.Level())
         {
             play.Run("press ObjectiveDismiss", "wait 121");
             Assert.NotNull(play.Find("RewardedPanel"));
@@ -38,7 +31,7 @@ public class RewardsTests
     [Fact]
     public void TheCountdownFailsTheLevelWhenTheOfferIsDeclinedRunsOutOrHasNoVideo()
     {
-        using (Play play = Nose())
+        using (Play play = NoseTests.Level())
         {
             play.Run("press ObjectiveDismiss", "wait 121", "wait 5");
             Assert.Null(play.Find("RewardedPanel"));
@@ -59,7 +52,7 @@ public class RewardsTests
     [Fact]
     public void AnUpgradeVideoUnlocksTheToolOnTheTrayHereAndInTheLevelsSharingItsFlag()
     {
-        using (Play play = Nose("levelThree=1", "levelThreeSurgery=1"))
+        using (Play play = NoseTests.Level("levelThree=1", "levelThreeSurgery=1"))
         {
             play.Run("press ObjectiveDismiss", "drop 1_OxygenMask noseHit", "wait 1", "press OxygenMaskPlay", "wait 11",
                 "drop 2_Marker noseHit", "wait 1", "press PlayMarkerEffect", "wait 1.8", "press MarkerAndTrayReturn", "wait 6");
@@ -82,7 +75,7 @@ public class RewardsTests
     [Fact]
     public void TheBoosterVideoStoresBoostAndLaterSurgeriesKeepTheirBoosterButtonHidden()
     {
-        using (Play play = Nose("levelThree=1", "levelThreeSurgery=1"))
+        using (Play play = NoseTests.Level("levelThree=1", "levelThreeSurgery=1"))
         {
             Assert.NotNull(play.Find("BoosterBtnNose"));
             play.Run("press boosterWatchVideoButton");
