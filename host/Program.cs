@@ -12,6 +12,7 @@ public static class Program
         {
             host.Execute(line);
         }
+        if (!host.Quit) host.Execute("quit");
         return 0;
     }
 }

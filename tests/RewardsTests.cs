@@ -86,6 +86,9 @@ public class RewardsTests
             play.Run("press LevelBack", "press OnYesButtonPress", "press OnCharacterThreePress");
             Assert.NotNull(play.Find("BoosterScar"));
             Assert.Null(play.Find("BoosterBtnScar"));
+            Assert.DoesNotContain("Boost", play.SavedPrefs);
+            play.Run("quit");
+            Assert.Contains("Boost=1", play.SavedPrefs);
         }
     }
 
@@ -112,6 +115,9 @@ public class RewardsTests
             Assert.Null(play.Find("ExitPanel"));
             play.Run("press MiniGameOnePlayed", "press MiniHome");
             Assert.Equal("LevelSelectionScene", play.Menu);
+            Assert.DoesNotContain("Scissor", play.SavedPrefs);
+            play.Run("key Escape", "press specialOfferCross", "press ExitScript yes");
+            Assert.Contains("Scissor=1", play.SavedPrefs);
         }
     }
 

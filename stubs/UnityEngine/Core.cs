@@ -211,7 +211,8 @@ namespace UnityEngine
     }
 
     /// <summary>Kept in a text file of key=value lines: "playerprefs" in the working folder, or the
-    /// path in the environment variable PLAYERPREFS. Read at the first use, written by Save.</summary>
+    /// path in the environment variable PLAYERPREFS. Read at the first use, written by Save and when the
+    /// game quits.</summary>
     public static class PlayerPrefs
     {
         static Dictionary<string, int> values;

@@ -17,7 +17,7 @@ namespace UnityEngine
         /// <summary>Where the engine prints logs, sounds, addresses and ads.</summary>
         public static TextWriter Out = Console.Out;
 
-        /// <summary>Set by Application.Quit; the host stops.</summary>
+        /// <summary>Set by Application.Quit: the frame ends, PlayerPrefs are written and the host stops.</summary>
         public static bool QuitRequested;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
@@ -159,6 +159,7 @@ namespace UnityEngine
                 pendingLoad = null;
                 load();
             }
+            if (QuitRequested) PlayerPrefs.Save();
         }
 
         static object Call(Behaviour b, MethodInfo m)
