@@ -3,6 +3,7 @@
 // components and sprite names that the scripts look up; they are blank placeholders, with no art.
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scene
@@ -137,6 +138,10 @@ public static partial class Scene
         countdown.stateLength = 5f;
         countdown.behaviours.Add(new MyStateTmer());
         timeManager.rewardedPanel.AddComponent<TimeUp>();
+        // The extra-time offer opens over whichever surgery is running and hides its tool tray.
+        trayActivator trays = timeManager.rewardedPanel.AddComponent<trayActivator>();
+        trays.eventsOnEnable = new UnityEvent();
+        trays.eventsOnDisable = new UnityEvent();
         Obj("WatchVideoButton", timeManager.rewardedPanel);
         Obj("CrossButton", timeManager.rewardedPanel);
         timeManager.levelFailPanel = Obj("LevelFailPanel", g, false);

@@ -1,8 +1,7 @@
-// The root's own parts: the two native ads, the hyperlinked text, the animated button and the tray
-// hider; and the StartApp back key on the start screen, where back leaves the game.
+// The root's own parts: the two native ads, the hyperlinked text and the animated button; and the
+// StartApp back key on the start screen, where back leaves the game.
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 
@@ -34,10 +33,6 @@ public static partial class Scene
         button.AddComponent<Button>();
         button.AddComponent<Animator>();
         button.AddComponent<ButtonTrigger>();
-
-        trayActivator trays = Obj("TrayActivator", root, false).AddComponent<trayActivator>();
-        trays.eventsOnEnable = new UnityEvent();
-        trays.eventsOnDisable = new UnityEvent();
 
         AddStartAppBackKey();
     }

@@ -75,6 +75,25 @@ public class LipsTests
     }
 
     [Fact]
+    public void TheExtraTimeOfferHidesTheTrayUntilItsVideoClosesIt()
+    {
+        using (Play play = ToLips())
+        {
+            play.Run("wait 91");
+            Assert.NotNull(play.Find("RewardedPanel"));
+            Assert.Null(play.Find("Tray"));
+            int raised = 0;
+            play.Find("RewardedPanel").GetComponent<trayActivator>().eventsOnEnable.AddListener(() => raised++);
+            play.Run("press RewardedPanel InvokeEventsManually");
+            Assert.Equal(1, raised);
+
+            play.Run("press TimeManager watchVideo", "wait 1");
+            Assert.Null(play.Find("RewardedPanel"));
+            Assert.NotNull(play.Find("Tray"));
+        }
+    }
+
+    [Fact]
     public void BackOpensTheQuitPopUpOnceOverTheRunningSurgeryAndNoResumesIt()
     {
         using (Play play = ToLips())

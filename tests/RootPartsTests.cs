@@ -85,30 +85,6 @@ public class RootPartsTests
         }
     }
 
-    [Fact]
-    public void TheTrayHiderHidesTheOpenSurgerysTrayWhileSwitchedOnAndRaisesItsEventsOnDemand()
-    {
-        using (Play play = new Play())
-        {
-            play.ToStart().Run("press OnPlayButtonPress", "press OnCharacterTwoPress", "wait 1");
-            Assert.Equal("LipsSurgery", play.Menu);
-            GameObject tray = LipSurgery._instance.tray;
-            GameObject hider = Scene.root.transform.Find("TrayActivator").gameObject;
-            Assert.True(tray.activeSelf);
-
-            hider.SetActive(true);
-            Assert.False(tray.activeSelf);
-            int raised = 0;
-            hider.GetComponent<trayActivator>().eventsOnEnable.AddListener(() => raised++);
-            string printed = play.Run("press TrayActivator InvokeEventsManually");
-            Assert.Equal(1, raised);
-            Assert.DoesNotContain("exception", printed);
-
-            hider.SetActive(false);
-            Assert.True(tray.activeSelf);
-        }
-    }
-
     static int Draws()
     {
         return ConsoliAds.Instance.nativeAdDraws.TryGetValue(0, out int n) ? n : 0;
