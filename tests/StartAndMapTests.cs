@@ -97,8 +97,7 @@ public class StartAndMapTests
         {
             play.ToStart();
             GameObject effect = ParticleManager.Instance.LevelCompleted;
-            MenuManager.Instance.PushMenu(GameManager.GameState.GamePlayScene);
-            play.Run("press Play");
+            play.Run("press MenuManager PushMenu GamePlayScene", "press Play");
             Assert.Equal("SelectionScene", play.Menu);
             Assert.True(effect.activeSelf);
             play.Run("key Escape");
@@ -110,11 +109,9 @@ public class StartAndMapTests
             play.Run("key Escape");
             Assert.Equal("SelectionScene", play.Menu);
 
-            MenuManager.Instance.PushMenu(GameManager.GameState.DummyScene);
-            Assert.Contains("Custom Back Button Implementation", play.Run("key Escape"));
+            Assert.Contains("Custom Back Button Implementation", play.Run("press MenuManager PushMenu DummyScene", "key Escape"));
             Assert.Equal("DummyScene", play.Menu);
-            MenuManager.Instance.PushMenu(GameManager.GameState.ExitPopUp);
-            play.Run("wait 0.1", "key Escape");
+            play.Run("press MenuManager PushMenu ExitPopUp", "key Escape");
             Assert.Equal("DummyScene", play.Menu);
         }
     }
