@@ -20,11 +20,11 @@ public class AdmobNativeAd : MonoBehaviour {
     {
         ConsoliAds.onConsoliAdsInitializationSuccess += onConsoliAdsInitialization;
     }
-    void Update()
+    void OnGUI()
     {
   
-        // Slot 0 is drawn every frame once the success callback has run; before that the flag is
-        // false and nothing is drawn.
+        // Slot 0 is drawn on each GUI event once the success callback has run; before that the flag
+        // is false and nothing is drawn.
         if (isInitialized)
         {
             ConsoliAds.Instance.onGUIForNativeAd(0);
@@ -50,7 +50,7 @@ public class AdmobNativeAd : MonoBehaviour {
         Debug.Log("Sample: onConsoliAdsInitialization called ");
         ConsoliAds.Instance.ConfigureAdmobNativeAd(0, gameObject, "Billboard1", "Billboard2");// must call this method to configure the native ads
         showAd();// Call to show ad's after configuration is completed.
-        // Set only after configure and show, so Update never draws slot 0 before it is configured.
+        // Set only after configure and show, so OnGUI never draws slot 0 before it is configured.
         isInitialized = true;
 
     }

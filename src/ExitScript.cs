@@ -96,6 +96,7 @@ public class ExitScript : MonoBehaviour
 
     public void no()
     {
+        isCheck = false;
         btn_sound.GetComponent<AudioSource>().Play();
 
         if (exitPanel != null)

@@ -8,7 +8,7 @@ public class HrefManager : MonoBehaviour
     public List<HyperLinkDetails> hyperLinkDetails = new List<HyperLinkDetails>();
 
     
-    void Start()
+    void OnEnable()
     {
         // Requires a TextPic on the same GameObject.
         this.gameObject.GetComponent<TextPic>().onHrefClick.AddListener(OnHrefClick);

@@ -84,12 +84,6 @@ public class LipsHit : MonoBehaviour {
 			other.GetComponents<TweenPosition> () [4].from = other.transform.localPosition;
 			other.GetComponents<TweenPosition> () [4].ResetAndPlay ();
 
-
-			// Both tweens 4 and 5 start from the same drop position; tween 5 is also used by
-			// lowerTwoHit.
-			other.GetComponents<TweenPosition> () [5].from = other.transform.localPosition;
-			other.GetComponents<TweenPosition> () [5].ResetAndPlay ();
-
 		}
 
 		if (name.Equals ("lowerTwoHit") && other.name.Equals ("2_Injection")) {

@@ -137,9 +137,9 @@ public class MiniGameTwo : BaseMenu
             CancelInvoke();
             StopAllCoroutines();
             Invoke("OnCongratulationPopAppear", 3.0f);
+            Singleton<GameManager>.Instance.peopleCounter = 16;
         }
-
-        if (Singleton<GameManager>.Instance.peopleCounter == 20 && PlayerPrefs.GetInt("MiniGameTwoCounter") == 1)
+        else if (Singleton<GameManager>.Instance.peopleCounter == 20 && PlayerPrefs.GetInt("MiniGameTwoCounter") == 1)
         {
             winPopUp.SetActive(true);
             if (PlayerPrefs.GetInt("RemoveAds") == 0)
@@ -148,6 +148,7 @@ public class MiniGameTwo : BaseMenu
             CancelInvoke();
             StopAllCoroutines();
             Invoke("OnCongratulationPopAppear", 3.0f);
+            Singleton<GameManager>.Instance.peopleCounter = 21;
         }
         else
         {
@@ -180,9 +181,9 @@ public class MiniGameTwo : BaseMenu
             CancelInvoke();
             StopAllCoroutines();
             Invoke("OnCongratulationPopAppear", 3.0f);
+            Singleton<GameManager>.Instance.peopleCounter = 16;
         }
-
-        if (Singleton<GameManager>.Instance.peopleCounter == 20 && PlayerPrefs.GetInt("MiniGameTwoCounter") == 1)
+        else if (Singleton<GameManager>.Instance.peopleCounter == 20 && PlayerPrefs.GetInt("MiniGameTwoCounter") == 1)
         {
             winPopUp.SetActive(true);
             if (PlayerPrefs.GetInt("RemoveAds") == 0)
@@ -191,6 +192,7 @@ public class MiniGameTwo : BaseMenu
             CancelInvoke();
             StopAllCoroutines();
             Invoke("OnCongratulationPopAppear", 3.0f);
+            Singleton<GameManager>.Instance.peopleCounter = 21;
         }
         else
         {
@@ -223,9 +225,9 @@ public class MiniGameTwo : BaseMenu
             CancelInvoke();
             StopAllCoroutines();
             Invoke("OnCongratulationPopAppear", 3.0f);
+            Singleton<GameManager>.Instance.peopleCounter = 16;
         }
-
-        if (Singleton<GameManager>.Instance.peopleCounter == 20 && PlayerPrefs.GetInt("MiniGameTwoCounter") == 1)
+        else if (Singleton<GameManager>.Instance.peopleCounter == 20 && PlayerPrefs.GetInt("MiniGameTwoCounter") == 1)
         {
             winPopUp.SetActive(true);
             if (PlayerPrefs.GetInt("RemoveAds") == 0)
@@ -234,6 +236,7 @@ public class MiniGameTwo : BaseMenu
             CancelInvoke();
             StopAllCoroutines();
             Invoke("OnCongratulationPopAppear", 3.0f);
+            Singleton<GameManager>.Instance.peopleCounter = 21;
         }
         else
         {
@@ -275,9 +278,10 @@ public class MiniGameTwo : BaseMenu
             if (Singleton<GameManager>.Instance.lifeCounterTwo == 0)
             {
                 lifeThree.SetActive(false);
-                // StopAllCoroutines also stops the other two customers' countdowns, so no further
-                // lives are lost after the last one.
+                // StopAllCoroutines also stops the other two customers' countdowns and CancelInvoke
+                // their pending visits, so no further lives are lost after the last one.
                 StopAllCoroutines();
+                CancelInvoke();
                 if (RewardedVideoManger.instance.IsLoaded())
                 {
                     RewardedVideoPanel.SetActive(true);
@@ -296,10 +300,11 @@ public class MiniGameTwo : BaseMenu
             }
         }
 
-        // This still runs after the last life is lost. The next spawn is scheduled, because
-        // StopAllCoroutines does not cancel Invoke calls.
+        // This still runs after the last life is lost: the customer leaves, and the next one is
+        // scheduled only while lives remain.
         character.GetComponent<TweenPosition>().PlayReverse();
-        Invoke("RandomCharacterOneAppear", 1.0f);
+        if (Singleton<GameManager>.Instance.lifeCounterTwo > 0)
+            Invoke("RandomCharacterOneAppear", 1.0f);
     }
 
     /// <summary>
@@ -353,6 +358,7 @@ public class MiniGameTwo : BaseMenu
             {
                 lifeThree.SetActive(false);
                 StopAllCoroutines();
+                CancelInvoke();
                 if (RewardedVideoManger.instance.IsLoaded())
                 {
                     RewardedVideoPanel.SetActive(true);
@@ -372,7 +378,8 @@ public class MiniGameTwo : BaseMenu
         }
 
         character.GetComponent<TweenPosition>().PlayReverse();
-        Invoke("RandomCharacterTwoAppear", 1.3f);
+        if (Singleton<GameManager>.Instance.lifeCounterTwo > 0)
+            Invoke("RandomCharacterTwoAppear", 1.3f);
     }
 
     /// <summary>
@@ -408,6 +415,7 @@ public class MiniGameTwo : BaseMenu
             {
                 lifeThree.SetActive(false);
                 StopAllCoroutines();
+                CancelInvoke();
                 if (RewardedVideoManger.instance.IsLoaded())
                 {
                     RewardedVideoPanel.SetActive(true);
@@ -427,7 +435,8 @@ public class MiniGameTwo : BaseMenu
         }
 
         character.GetComponent<TweenPosition>().PlayReverse();
-        Invoke("RandomCharacterThreeAppear", 1.0f);
+        if (Singleton<GameManager>.Instance.lifeCounterTwo > 0)
+            Invoke("RandomCharacterThreeAppear", 1.0f);
     }
 
     public void OnTryAgainButtonClick()

@@ -341,6 +341,7 @@ public class RewardedVideoManger : MonoBehaviour
     public void OnNo()
     {
         RewardPanel.SetActive(false);
+        Time.timeScale = 1;
         // Records that the reward panel was declined.
         RVshown = true;
     }

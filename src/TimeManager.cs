@@ -60,8 +60,8 @@ public class TimeManager : MonoBehaviour
 
     public void stopC()
     {
-        // The stop flag ends TimeCoroutine at its next loop check, at most one second later.
-        // Because t is still above zero then, the fail branch is skipped.
+        // TimeCoroutine is started by name, so stopping it by name ends it at once and the fail
+        // branch is skipped.
         stop = true;
         StopCoroutine("TimeCoroutine");
     }
@@ -84,7 +84,7 @@ public class TimeManager : MonoBehaviour
 
         // A second call while a countdown runs starts another coroutine over the same t, so t
         // would fall by two each second.
-        StartCoroutine(TimeCoroutine());
+        StartCoroutine("TimeCoroutine");
 
     }
 

@@ -82,8 +82,10 @@ public class ConsoliAds
         Engine.Out.WriteLine("ad: native ad " + sceneIndex);
     }
 
+    /// <summary>Draws the native ad with GUI calls, so it works only inside OnGUI.</summary>
     public void onGUIForNativeAd(int sceneIndex)
     {
+        if (!Engine.InGUI) throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
         nativeAdDraws[sceneIndex] = nativeAdDraws.TryGetValue(sceneIndex, out int n) ? n + 1 : 1;
     }
 }

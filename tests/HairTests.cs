@@ -61,6 +61,8 @@ public class HairTests
             Assert.Null(play.Find("LevelLockTwo"));
             Assert.Null(play.Find("LevelLockThree"));
             Assert.Null(play.Find("LevelLockFour"));
+            Assert.NotNull(play.Find("IdelSix"));
+            Assert.Null(play.Find("IdelOne"));
         }
     }
 

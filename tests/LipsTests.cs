@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -47,7 +48,9 @@ public class LipsTests
             Assert.Equal(1, LipSurgery._instance.counter);
 
             play.Run(Inject("UperTwoHit", "OnInjectionOneHit"));
-            play.Run(Inject("lowerOneHit", "OnInjectionTwoHit"));
+            play.Run("drop 2_Injection lowerOneHit");
+            Assert.False(LipSurgery._instance.injection.GetComponents<TweenPosition>()[5].enabled);
+            play.Run(Inject("lowerOneHit", "OnInjectionTwoHit").Skip(1).ToArray());
             play.Run(Inject("lowerTwoHit", "OnInjectionThreeHit"));
             Assert.Equal(1f, Alpha(play, "LowerLipTwo"));
             Assert.Equal("liquid-0", LipSurgery._instance.liquid.GetComponent<Image>().sprite.name);
@@ -109,9 +112,27 @@ public class LipsTests
             Assert.NotNull(play.Find("TimerLips"));
             Assert.NotNull(play.Find("BoosterBtnLips"));
 
-            play.Run("press LevelBack", "press OnYesButtonPress", "wait 2");
+            play.Run("press LevelBack", "press OnYesButtonPress");
             Assert.Equal("LevelSelectionScene", play.Menu);
             Assert.Equal(0, play.Pref("levelThree"));
+
+            // Back in at once, the new countdown runs alone.
+            play.Run("press OnCharacterTwoPress", "press ObjectiveDismiss", "wait 3");
+            Assert.Equal("86", LipSurgery._instance.activityText.text);
+        }
+    }
+
+    [Fact]
+    public void LeavingAsTheCountdownShowsZeroOffersNoMoreTime()
+    {
+        using (Play play = ToLips())
+        {
+            play.Run("wait 89.5");
+            Assert.Equal("0", LipSurgery._instance.activityText.text);
+            play.Run("press LevelBack", "press OnYesButtonPress", "wait 1.5");
+            Assert.Equal("LevelSelectionScene", play.Menu);
+            Assert.Null(play.Find("RewardedPanel"));
+            Assert.Equal(1f, Time.timeScale);
         }
     }
 }

@@ -79,6 +79,7 @@ public class MiniGameTwoTests
             Assert.NotNull(play.Find("RewardedVideoPanel"));
             Assert.Null(play.Find("FailedPopUp"));
             Assert.Contains("analytics: Level4UnlockGame:RewardAdOffer 0", lost);
+            Assert.DoesNotContain("characterAppear", play.Run("wait 3"));
 
             string failed = play.Run("press OnRewardedNo");
             Assert.NotNull(play.Find("FailedPopUp"));

@@ -130,6 +130,8 @@ public class RewardsTests
             Assert.Contains("ad: interstitial 0", opened);
             Assert.NotNull(play.Find("ExitPanel"));
             Assert.Null(play.Find("SpecialOfferPanel"));
+            play.Run("press no", "key Escape");
+            Assert.NotNull(play.Find("ExitPanel"));
             play.Run("key Escape");
             Assert.Null(play.Find("ExitPanel"));
             play.Run("press watchVideoSpecialOffer");

@@ -61,6 +61,10 @@ public class RootPartsTests
         {
             string named = play.Run("link PrivacyPolicy");
             Assert.Contains("url: https://example.com/privacy-policy", named);
+            GameObject links = play.Find("Links");
+            links.SetActive(false);
+            links.SetActive(true);
+            Assert.Contains("url:", play.Run("link PrivacyPolicy"));
 
             string unnamed = play.Run("link MoreGames");
             Assert.Contains("Click on the MoreGames", unnamed);

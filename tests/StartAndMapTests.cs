@@ -17,7 +17,8 @@ public class StartAndMapTests
             Assert.NotNull(play.Find("LevelLockThree"));
             Assert.Equal("unlock-level-two", play.Find("imgUnlock").GetComponent<Image>().sprite.name);
             Assert.Null(play.Find("WalkingOne"));
-            play.Run("wait 1");
+            // A declined reward panel lets time run again.
+            play.Run("press ShowPanel", "press OnNo", "wait 1");
             Assert.NotNull(play.Find("WalkingOne"));
             Assert.Null(play.Find("IdelOne"));
             Assert.Equal(1, play.Pref("levelTwoPopUp"));

@@ -20,6 +20,9 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit: the frame ends, PlayerPrefs are written and the host stops.</summary>
         public static bool QuitRequested;
 
+        /// <summary>True while OnGUI runs: GUI drawing outside it throws, as in the engine.</summary>
+        internal static bool InGUI;
+
         internal static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -150,8 +153,10 @@ namespace UnityEngine
                 if (b.isActiveAndEnabled && started.Contains(b)) Messages.Send(b, "Update");
             RunCoroutines();
             RunInvokes();
+            InGUI = true;
             foreach (Behaviour b in RunningBehaviours().ToList())
                 if (b.isActiveAndEnabled) Messages.Send(b, "OnGUI");
+            InGUI = false;
             FlushDestroy();
             if (pendingLoad != null)
             {
