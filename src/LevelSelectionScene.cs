@@ -126,7 +126,7 @@ public class LevelSelectionScene : BaseMenu
         // Cancels any pending repeat of the same call before acting.
         CancelInvoke("WalkingOne");
         // The flag stops a stray call from changing characters when Start did not schedule a walk.
-        if (((isWalkingOne))) 
+        if (isWalkingOne) 
         {
             Debug.Log("WalkingOne ...");
             idelOne.SetActive(false);
@@ -136,7 +136,7 @@ public class LevelSelectionScene : BaseMenu
     public void WalkingThree()
     {
         CancelInvoke("WalkingThree");
-        if (((isWalkingThree))) 
+        if (isWalkingThree) 
         {
             Debug.Log("WalkingThree ...");
             idelOne.SetActive(false);
@@ -162,7 +162,7 @@ public class LevelSelectionScene : BaseMenu
     public void WalkingFive()
     {
         CancelInvoke("WalkingFive");
-        if (((isWalkingFive)))
+        if (isWalkingFive)
         {
             idelOne.SetActive(false);
             walkingOne.SetActive(false);

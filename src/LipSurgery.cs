@@ -335,7 +335,7 @@ public class LipSurgery : BaseMenu
         SoundManager.Instance.PlayOneShots(SoundManager.Instance.button1);
         // Once the report is open, back only hides the timer and buttons; the quit popup is not
         // shown.
-        if (!(report.activeSelf))
+        if (!report.activeSelf)
         {
             MenuManager.Instance.PushMenu(GameManager.GameState.QuitPopUp);
         }        

@@ -165,19 +165,19 @@ public class MiniGameOne : BaseMenu
 			j++;
 		}
 
-		else if (i == 10 && j == 10 & k < 10)
+		else if (i == 10 && j == 10 && k < 10)
 		{
 			rand = ThirdWave[k];
 			k++;
 		}
 
-		else if (i == 10 && j == 10 & k == 10 && l < 10)
+		else if (i == 10 && j == 10 && k == 10 && l < 10)
 		{
 			rand = forthWave[l];
 			l++;
 		}
 
-		else if (i == 10 && j == 10 & k == 10 && l == 10 && m < 4)
+		else if (i == 10 && j == 10 && k == 10 && l == 10 && m < 4)
 		{
 			rand = fifthWave[m];
 			m++;

@@ -101,7 +101,7 @@ public class MiniGameTwo : BaseMenu
     {
         Invoke("RandomCharacterOneAppear", 1.5f);
         Invoke("RandomCharacterTwoAppear", 2.5f);
-        Invoke("RandomCharacterThreeAppear", 00.1f);
+        Invoke("RandomCharacterThreeAppear", 0.1f);
     }
 
     //-----------------charaters -------------------------------

@@ -32,7 +32,7 @@ public class MiniGameTwoHit : MonoBehaviour {
 			other.GetComponent<ToolController>().enabled = false;
 
 			// increments the people counter 
-			count.text =  string.Empty + (Singleton<GameManager>.Instance.peopleCounter = Singleton<GameManager>.Instance.peopleCounter + 1);
+			count.text =  string.Empty + ++Singleton<GameManager>.Instance.peopleCounter;
 			Debug.Log ("People count : " + Singleton<GameManager>.Instance.peopleCounter);
 
 			other.GetComponent<TweenScale> ().PlayForward ();

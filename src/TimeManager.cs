@@ -90,7 +90,7 @@ public class TimeManager : MonoBehaviour
 
     public IEnumerator TimeCoroutine()
     {
-        while ((t > 0 && !stop))
+        while (t > 0 && !stop)
         {
 
 
@@ -150,7 +150,7 @@ public class TimeManager : MonoBehaviour
     /// </summary>
     public IEnumerator TimeCoroutine(int t, Text showText)
     {
-        while ((t > 0 && !stop))
+        while (t > 0 && !stop)
         {
 
             t -= 1;
