@@ -124,19 +124,19 @@ public class MiniGameOne : BaseMenu
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.levelFail);
     }
 
-	public void SpawnItem(GameObject itemOne)
+	public void SpawnItem(GameObject item)
 	{
         // The item comes from SimplePool, so reused objects keep old state. The tween is rewound
         // and the collider and drag are re-enabled so that each spawn starts fresh.
-        GameObject SpawnTree = SimplePool.Spawn(itemOne, itemOne.transform.localPosition, itemOne.transform.localRotation);
+        GameObject spawnedItem = SimplePool.Spawn(item, item.transform.localPosition, item.transform.localRotation);
 
-        SpawnTree.transform.parent = randomItemAppear.transform;
-        SpawnTree.transform.localPosition = new Vector3(0, -1.37f, 0);
-        SpawnTree.transform.localScale = Vector3.one * 0.8f;
-        SpawnTree.GetComponents<TweenPosition>()[0].ResetToBeginning();
-        SpawnTree.GetComponent<BoxCollider2D>().enabled = true;
-        SpawnTree.GetComponent<UIDragObject>().enabled = true;
-        SpawnTree.GetComponents<TweenPosition>()[0].PlayForward();
+        spawnedItem.transform.parent = randomItemAppear.transform;
+        spawnedItem.transform.localPosition = new Vector3(0, -1.37f, 0);
+        spawnedItem.transform.localScale = Vector3.one * 0.8f;
+        spawnedItem.GetComponents<TweenPosition>()[0].ResetToBeginning();
+        spawnedItem.GetComponent<BoxCollider2D>().enabled = true;
+        spawnedItem.GetComponent<UIDragObject>().enabled = true;
+        spawnedItem.GetComponents<TweenPosition>()[0].PlayForward();
 	}
 
 	public void RandomItemAppear()

@@ -152,7 +152,7 @@ public class MiniGameTwo : BaseMenu
         }
         else
         {
-            StartCoroutine(ExampleOne(characterOne));
+            StartCoroutine(CharacterOneVisit(characterOne));
         }
     }
 
@@ -196,7 +196,7 @@ public class MiniGameTwo : BaseMenu
         }
         else
         {
-            StartCoroutine(ExampleTwo(characterTwo));
+            StartCoroutine(CharacterTwoVisit(characterTwo));
         }
     }
 
@@ -240,7 +240,7 @@ public class MiniGameTwo : BaseMenu
         }
         else
         {
-            StartCoroutine(ExampleThree(characterThree));
+            StartCoroutine(CharacterThreeVisit(characterThree));
         }
     }
 
@@ -248,7 +248,7 @@ public class MiniGameTwo : BaseMenu
     /// One customer visit: the character slides in, counts 5 to 0, then one more wait. It then
     /// loses a life if the order was not served, slides out and schedules the next customer.
     /// </summary>
-    IEnumerator ExampleOne(GameObject character)
+    IEnumerator CharacterOneVisit(GameObject character)
     {
         character.GetComponent<TweenPosition>().PlayForward();
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.characterAppear);
@@ -325,10 +325,10 @@ public class MiniGameTwo : BaseMenu
     }
 
     /// <summary>
-    /// This is the same visit flow as ExampleOne, but it respawns customer two after 1.3 s instead
-    /// of 1.0 s.
+    /// This is the same visit flow as CharacterOneVisit, but it respawns customer two after 1.3 s
+    /// instead of 1.0 s.
     /// </summary>
-    IEnumerator ExampleTwo(GameObject character)
+    IEnumerator CharacterTwoVisit(GameObject character)
     {
         character.GetComponent<TweenPosition>().PlayForward();
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.characterAppear);
@@ -383,9 +383,9 @@ public class MiniGameTwo : BaseMenu
     }
 
     /// <summary>
-    /// This is the same visit flow as ExampleOne, for customer three.
+    /// This is the same visit flow as CharacterOneVisit, for customer three.
     /// </summary>
-    IEnumerator ExampleThree(GameObject character)
+    IEnumerator CharacterThreeVisit(GameObject character)
     {
         character.GetComponent<TweenPosition>().PlayForward();
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.characterAppear);
