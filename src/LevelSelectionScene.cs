@@ -19,7 +19,7 @@ public class LevelSelectionScene : BaseMenu
         // The booster popup is shown here and hidden when a surgery finishes.
         watchVideoButtonHolder._instance.inAppButton.SetActive(true);
         SoundManager.Instance.StopBgSound();
-        SoundManager.Instance.PlayBackGround(1);
+        SoundManager.Instance.PlayBackGround((int)SoundManager.BgSound.LevelSelection);
         isWalkingOne = false;
         isWalkingThree = false;
         isWalkingFour = false;

@@ -48,7 +48,7 @@ public class LipSurgery : BaseMenu
         PlayerPrefs.SetInt("currentLevel", 2);
         GA_Analytics.GamePlayStart(2);
         SoundManager.Instance.StopBgSound();
-        SoundManager.Instance.PlayBackGround(0);
+        SoundManager.Instance.PlayBackGround((int)SoundManager.BgSound.GamePlay);
         // Lets LevelBack run the back action once until reset.
         GameManager.Instance.isBack = true;
         counter = 0;

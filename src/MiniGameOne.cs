@@ -52,7 +52,7 @@ public class MiniGameOne : BaseMenu
     {
         GA_Analytics.LogScreen("Level3UnlockGame");
         Singleton<SoundManager>.Instance.StopBgSound();
-        Singleton<SoundManager>.Instance.PlayBackGround(0);
+        Singleton<SoundManager>.Instance.PlayBackGround((int)SoundManager.BgSound.GamePlay);
 
         // These are shared GameManager counters, so they must be reset here. Otherwise values left
         // from an earlier run would carry into this one.

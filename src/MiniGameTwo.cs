@@ -40,7 +40,7 @@ public class MiniGameTwo : BaseMenu
             GA_Analytics.LogScreen("Level4UnlockGame");
         
         Singleton<SoundManager>.Instance.StopBgSound();
-        Singleton<SoundManager>.Instance.PlayBackGround(0);
+        Singleton<SoundManager>.Instance.PlayBackGround((int)SoundManager.BgSound.GamePlay);
         // Lives count down from 3 here, unlike MiniGameOne, whose counter counts misses up.
         // peopleCounter is raised by code outside this class.
         Singleton<GameManager>.Instance.peopleCounter = 0;

@@ -105,7 +105,7 @@ public class ScarSurgery :BaseMenu
 		PlayerPrefs.SetInt("currentLevel", 3);
 		GA_Analytics.GamePlayStart(3);
 		Singleton<SoundManager>.Instance.StopBgSound();
-		Singleton<SoundManager>.Instance.PlayBackGround(0);
+		Singleton<SoundManager>.Instance.PlayBackGround((int)SoundManager.BgSound.GamePlay);
 		// Arms LevelBack so one back press goes through; LevelBack clears it again.
 		Singleton<GameManager>.Instance.isBack = true;
 		machineCounter = 0;
