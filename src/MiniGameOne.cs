@@ -254,8 +254,8 @@ public class MiniGameOne : BaseMenu
         Debug.Log("MINI 1");
         ConsoliAds.Instance.LoadRewarded(0);
         Debug.Log("MINI 2");
-        // The value 10 here is set on UpgradedTools before the video is shown; what reads it is
-        // not in this code.
+        // The value 10 here is set on UpgradedTools before the video is shown, and
+        // RewardedVideoManger.CompleteReward reads it when the video completes.
         UpgradedTools.Instance.watchVideoCounter = 10;
         Debug.Log("MINI 3");
         if (ConsoliAds.Instance.IsRewardedVideoAvailable(0))

@@ -476,8 +476,8 @@ public class MiniGameTwo : BaseMenu
     public void miniGameVideo()
     {
         ConsoliAds.Instance.LoadRewarded(0);
-        // The value 10 here is set on UpgradedTools before the video is shown; what reads it is
-        // not in this code.
+        // The value 10 here is set on UpgradedTools before the video is shown, and
+        // RewardedVideoManger.CompleteReward reads it when the video completes.
         UpgradedTools.Instance.watchVideoCounter = 10;
         if (ConsoliAds.Instance.IsRewardedVideoAvailable(0))
         {
